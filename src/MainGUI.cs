@@ -87,6 +87,7 @@ public class MainGUI : MonoBehaviour {
 			}else{
 			    if(GUILayout.Button("Back to Overview")){
 					Game.instance.showGUI(false);
+					Time.timeScale = 1f;
 					Application.LoadLevel(Game.instance.winSceneName);
 			   }
 			}

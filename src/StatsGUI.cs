@@ -59,13 +59,12 @@ public class StatsGUI : MonoBehaviour {
 			if(GUILayout.Button ("retry")){
 				Time.timeScale = 1;
 				visible = false;
-				// A beaten active challenge takes the best score; otherwise it goes to the current
-				// level's entry.
+				// An active challenge keeps its best score; without one, the current level's entry does.
 				if(Game.instance.currentChallenge.currentScore<gamescript.score && !Game.instance.currentChallenge.levelName.Equals("NOLEVEL")){
 					Game.instance.currentChallenge.currentScore = gamescript.score;
 					Game.instance.updateGesamtscore();
 				}else
-				if(Game.instance.levels[Game.instance.currentLevel].currentScore<gamescript.score){
+				if(Game.instance.currentChallenge.levelName.Equals("NOLEVEL") && Game.instance.levels[Game.instance.currentLevel].currentScore<gamescript.score){
 					Game.instance.levels[Game.instance.currentLevel].currentScore = gamescript.score;
 					Game.instance.updateGesamtscore();
 				}
@@ -88,7 +87,7 @@ public class StatsGUI : MonoBehaviour {
 						Game.instance.currentChallenge.currentScore = gamescript.score;
 						Game.instance.updateGesamtscore();
 					}else
-					if(Game.instance.levels[Game.instance.currentLevel].currentScore<gamescript.score){
+					if(Game.instance.currentChallenge.levelName.Equals("NOLEVEL") && Game.instance.levels[Game.instance.currentLevel].currentScore<gamescript.score){
 						Game.instance.levels[Game.instance.currentLevel].currentScore = gamescript.score;
 						Game.instance.updateGesamtscore();
 					}

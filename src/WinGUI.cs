@@ -56,6 +56,7 @@ public class WinGUI : MonoBehaviour {
 				GUILayout.Label("Level: "+level.levelName+"\nCurrentScore:"+level.currentScore,levelStyle);
 				if(GUILayout.Button ("retry",levelButtonstyle)){
 					Game.instance.currentLevel = counter;
+					Game.instance.currentChallenge = Game.instance.NOLEVEL;
 					Application.LoadLevel(level.levelName);
 				}
 			        counter++;
