@@ -2,6 +2,7 @@
 // Engine is the engine's own side: scenes built by name, frames, and the player's input.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
@@ -22,7 +23,7 @@ namespace UnityEngine {
 			screen.Clear();
 			List<MonoBehaviour> live = new List<MonoBehaviour>();
 			foreach (GameObject go in objects.ToArray())
-				if (go.active) live.AddRange(go.components.FindAll(c => c is MonoBehaviour).ConvertAll(c => (MonoBehaviour)c));
+				if (go.active) live.AddRange(go.components.OfType<MonoBehaviour>());
 			foreach (MonoBehaviour b in live)
 				if (!b.started) { b.started = true; Call(b, "Start"); }
 			foreach (string method in new[] { "Update", "OnGUI" })
@@ -74,9 +75,7 @@ namespace UnityEngine {
 
 		public override string ToString () { return name; }
 
-		public static void Destroy (Object o) {
-			if (o is Component) { ((Component)o).gameObject.components.Remove((Component)o); return; }
-			GameObject go = (GameObject)o;
+		public static void Destroy (GameObject go) {
 			Engine.objects.Remove(go);
 			foreach (Transform child in go.transform.children) Destroy(child.gameObject);
 		}
