@@ -39,8 +39,9 @@ public static class Program {
 		case "move":
 			GameObject go = Find(word[1]);
 			Vector3 from = go.transform.position;
-			go.transform.position = new Vector3(Number(word[2]), Number(word[3]), Number(word[4]));
-			if (go.rigidbody != null) go.rigidbody.velocity = new Vector3((go.transform.position.x - from.x) / Engine.Step, (go.transform.position.y - from.y) / Engine.Step, (go.transform.position.z - from.z) / Engine.Step);
+			Vector3 to = new Vector3(Number(word[2]), Number(word[3]), Number(word[4]));
+			go.transform.position = to;
+			if (go.rigidbody != null) go.rigidbody.velocity = new Vector3((to.x - from.x) / Engine.Step, (to.y - from.y) / Engine.Step, (to.z - from.z) / Engine.Step);
 			break;
 		case "wait":
 			for (float t = 0; t < Number(word[1]); t += Engine.Step) Engine.Frame();
