@@ -63,7 +63,7 @@ public class Game : MonoBehaviour {
 	}
 
 	public Level getCurrentLevel(){
-		if(currentLevel>0){
+		if(currentLevel>=0){
 			return levels[currentLevel];
 		}
 		return null;
@@ -73,7 +73,9 @@ public class Game : MonoBehaviour {
 		Debug.Log("CurrentLevel:"+currentLevel);
 		  if(score!=-1){
 		      if(currentChallenge!=NOLEVEL){
-		          currentChallenge.currentScore = score; 
+		          if(currentChallenge.currentScore < score){
+		             currentChallenge.currentScore = score;
+		          }
 		      }else{
 			  if(levels[currentLevel].currentScore < score){
 			     levels[currentLevel].currentScore = score;

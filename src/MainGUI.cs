@@ -101,6 +101,7 @@ public class MainGUI : MonoBehaviour {
 			}
 			if(GUILayout.Button("Main Menu")){
 				Time.timeScale = 1f;
+				ingameGui = false;
 				Application.LoadLevel("_mainnew");
 			}
 			GUILayout.EndArea();
