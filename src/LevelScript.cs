@@ -25,7 +25,7 @@ public class LevelScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		guiRect = new Rect(0,0,Screen.width,Screen.height);
-		player = (GameObject) GameObject.FindWithTag("Player");
+		player = GameObject.FindWithTag("Player");
 		anzUnrat = GameObject.FindGameObjectsWithTag("unrat").Length;
 		activateGoalWith = (int)(anzUnrat*factorToFinish);
 		finishObject = GameObject.FindGameObjectWithTag("finish");
