@@ -112,7 +112,7 @@ public class MainGUI : MonoBehaviour {
 		private void GUIButton(string title,string sceneName){
 			if(GUILayout.Button(title)){
 				Application.LoadLevel(sceneName);
-			};
+			}
 		}
 
 	}
